@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class MainMenuSceneScript : MonoBehaviour {
+	
+	// while true, every Button ignores touches
+	public static bool disableButtons;
+}
