@@ -29,8 +29,9 @@ public class Game
 				Application.platform = Enum.Parse<RuntimePlatform>(pair[1]);
 			else if (pair[0] == "screen")
 			{
-				Screen.width = int.Parse(pair[1].Split('x')[0]);
-				Screen.height = int.Parse(pair[1].Split('x')[1]);
+				var size = pair[1].Split('x');
+				Screen.width = int.Parse(size[0]);
+				Screen.height = int.Parse(size[1]);
 			}
 			else if (int.TryParse(pair[1], out var number))
 				PlayerPrefs.SetInt(pair[0], number);
