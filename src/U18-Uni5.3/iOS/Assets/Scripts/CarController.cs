@@ -72,7 +72,7 @@ public class CarController : MonoBehaviour
 	bool reachedMaxRotation;
 	bool isMouseUp;
 	private bool isCollisionEnable = true;
-	int platform;
+	RuntimePlatform platform;
 	RaycastHit hitt;
 	public int i = 0;
 	RaycastHit hit, hit2;
@@ -136,7 +136,7 @@ public class CarController : MonoBehaviour
 		apply_gas = false;
 		apply_brakes = false;
 		
-		platform = (int)Application.platform;
+		platform = Application.platform;
 		carscript = (CarController)transform.GetComponent("CarController");
 		flag = false;
 		
@@ -238,7 +238,7 @@ public class CarController : MonoBehaviour
 			
 			if(touchCount == 0) {
 				
-				if (platform == 11 || platform == 8)
+				if (platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer)
 				{
 					power=0;
 					brake=0;
@@ -250,7 +250,7 @@ public class CarController : MonoBehaviour
 			touchDown = false;
 			
 			//PC platform
-			if(platform == 0 || platform == 7)
+			if(platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.WindowsEditor)
 			{
 				ray = hcamera.ScreenPointToRay (	Input.mousePosition);
 				if( Physics.Raycast(ray, out hit))
