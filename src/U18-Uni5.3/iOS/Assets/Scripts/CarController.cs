@@ -140,10 +140,10 @@ public class CarController : MonoBehaviour
 		carscript = (CarController)transform.GetComponent("CarController");
 		flag = false;
 		
-		gas = (GameObject.Find("Gas"));
-		breakpad = (GameObject.Find("Break"));
-		gear = (GameObject.Find("Gearlevel"));
-		gear_base = (GameObject.Find("Gear_Base"));
+		gas = GameObject.Find("Gas");
+		breakpad = GameObject.Find("Break");
+		gear = GameObject.Find("Gearlevel");
+		gear_base = GameObject.Find("Gear_Base");
 		
 		
 		breakpad.transform.localScale = new Vector3(7.5f,7.5f,7f); 
@@ -179,7 +179,7 @@ public class CarController : MonoBehaviour
 		
 		divider = 270f / PlayerPrefs.GetInt("steer", 15);
 		enginePower = PlayerPrefs.GetInt("engine", 65);
-		isFourWheelDrive = (PlayerPrefs.GetInt("fourwheeldrive")==1 ? true : false);
+		isFourWheelDrive = PlayerPrefs.GetInt("fourwheeldrive")==1;
 		
 		sound_carIdle = (AudioClip)Resources.Load("Sounds/Car Idle", typeof(AudioClip));
 		
@@ -446,7 +446,7 @@ public class CarController : MonoBehaviour
 				brake = rigidbody.mass * Brake;
 			}
 			
-			power = power * enginePower * 1;
+			power = power * enginePower;
 			
 			if(PlayerPrefs.GetInt("steering")==0)
 			{
@@ -553,9 +553,6 @@ public class CarController : MonoBehaviour
 				ContactPoint contact = collision.contacts[i];
 				if( contact.thisCollider.tag=="Collider" || contact.otherCollider.tag=="Collider" )
 				{
-					GameObject objGame   = GameObject.FindGameObjectWithTag("GamePlay");
-					GamePlayScript scripGame = objGame.GetComponent<GamePlayScript>();
-					
 					audio.PlayOneShot (crashsound);
 					break;
 				}

@@ -13,9 +13,7 @@ public class CarSelectionSceneMultiresolution : MonoBehaviour {
 		Screen.orientation = ScreenOrientation.LandscapeLeft;
 		texture1 = GameObject.FindGameObjectWithTag("bg1").guiTexture;
 		
-		Rect tempRect = new Rect(-Screen.width/2,-Screen.height/2,Screen.width,Screen.height);
-		
-		texture1.pixelInset = tempRect;
+		texture1.pixelInset = new Rect(-Screen.width/2,-Screen.height/2,Screen.width,Screen.height);
 		
 	}
 	
