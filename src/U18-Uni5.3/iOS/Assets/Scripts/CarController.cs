@@ -205,9 +205,9 @@ public class CarController : MonoBehaviour
 		soundStopFlag = false;
 		soundPlay = true;
 	}
-	public void isGameStarted(bool temp)
+	public void isGameStarted(bool started)
 	{
-		isGameStart = temp;
+		isGameStart = started;
 	}
 	
 	void Update ()
@@ -573,10 +573,10 @@ public class CarController : MonoBehaviour
 				if( contact.thisCollider.tag=="Collider2" || contact.otherCollider.tag=="Collider2" )
 				{
 					GameObject objGame   = GameObject.FindGameObjectWithTag("GamePlay");
-					GamePlayScript scripGame = objGame.GetComponent<GamePlayScript>();
+					GamePlayScript gamePlayScript = objGame.GetComponent<GamePlayScript>();
 					GamePlayScript.life = 0;
 					GamePlayScript.isGameOver = true;
-					scripGame.SetGameOverWithCrash(0);
+					gamePlayScript.SetGameOverWithCrash(0);
 					
 					break;
 				}
